@@ -4,6 +4,9 @@ using UnityEngine;
 [System.Serializable]
 public partial class upCarCameraFollw : MonoBehaviour
 {
+    public Transform car;
+    public float distance, height, rotationDamping, heightDamping, zoomRacio, DefaultFOV, followSpeed, angl;
+    public Vector3 rotationVector;
 	
     /// <summary>
     /// followSpeed is set here and in Start, but nothing shown reads it.

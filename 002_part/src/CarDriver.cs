@@ -628,8 +628,8 @@ public class CarDriver : MonoBehaviour {
 			Debug.Log("up cam");
 			mainCam.enabled = true;
 			GameObject maincam = GameObject.Find ("Main Camera");
-			CarCamera covercam = maincam.GetComponent<CarCamera> ();
-			// angl on CarCamera picks the view angle: -1 for the high view, 0 for the normal chase
+			upCarCameraFollw covercam = maincam.GetComponent<upCarCameraFollw> ();
+			// angl on upCarCameraFollw picks the view angle: -1 for the high view, 0 for the normal chase
 			// view.
 			covercam.angl = -1;
 			frontCam.enabled = false;
@@ -643,7 +643,7 @@ public class CarDriver : MonoBehaviour {
 			Debug.Log("main cam");
 			mainCam.enabled = true;
 			GameObject maincam = GameObject.Find ("Main Camera");
-			CarCamera covercam = maincam.GetComponent<CarCamera> ();
+			upCarCameraFollw covercam = maincam.GetComponent<upCarCameraFollw> ();
 			covercam.angl = 0;
 			upCam.enabled = false;
 			frontCam.enabled = false;
