@@ -49,21 +49,21 @@ public class ChooseLevelClass : MonoBehaviour {
 		//star for levels
 		//check point star level
 		int checkpointStar = PlayerPrefs.GetInt("checkpointStar");
-		// Three stars need more than 16000 here; a score of exactly 16000, 12000 or 6000 meets
-		// neither bound and falls through to zero stars.
+		// Three stars need more than 16000 here; each middle range takes its upper bound, so exactly
+		// 16000 shows two stars, exactly 12000 one, and 6000 or less none.
 		if(checkpointStar > 16000)
 		{
 			cs1.enabled = true;
 			cs2.enabled = true;
 			cs3.enabled = true;
 		}
-		else if(checkpointStar > 12000 && checkpointStar < 16000)
+		else if(checkpointStar > 12000 && checkpointStar <= 16000)
 		{
 			cs1.enabled = true;
 			cs2.enabled = true;
 			cs3.enabled = false;
 		}
-		else if(checkpointStar > 6000 && checkpointStar < 12000)
+		else if(checkpointStar > 6000 && checkpointStar <= 12000)
 		{
 			cs1.enabled = true;
 			cs2.enabled = false;
@@ -86,13 +86,13 @@ public class ChooseLevelClass : MonoBehaviour {
 			os2.enabled = true;
 			os3.enabled = true;
 		}
-		else if(offroaadStar > 12000 && offroaadStar < 18000)
+		else if(offroaadStar > 12000 && offroaadStar <= 18000)
 		{
 			os1.enabled = true;
 			os2.enabled = true;
 			os3.enabled = false;
 		}
-		else if(offroaadStar > 6000 && offroaadStar < 12000)
+		else if(offroaadStar > 6000 && offroaadStar <= 12000)
 		{
 			os1.enabled = true;
 			os2.enabled = false;
@@ -113,13 +113,13 @@ public class ChooseLevelClass : MonoBehaviour {
 			as2.enabled = true;
 			as3.enabled = true;
 		}
-		else if(adventureStar > 12000 && adventureStar < 20000)
+		else if(adventureStar > 12000 && adventureStar <= 20000)
 		{
 			as1.enabled = true;
 			as2.enabled = true;
 			as3.enabled = false;
 		}
-		else if(adventureStar > 6000 && adventureStar < 12000)
+		else if(adventureStar > 6000 && adventureStar <= 12000)
 		{
 			as1.enabled = true;
 			as2.enabled = false;
@@ -133,7 +133,7 @@ public class ChooseLevelClass : MonoBehaviour {
 		}
 		//hills star level
 		//check point star level
-		int hillcheckpointStar = PlayerPrefs.GetInt("hillcheckpointStar");
+		int hillcheckpointStar = PlayerPrefs.GetInt("hillcheckpointstar");
 		// All three hill levels use the same 20000 / 12000 / 6000 cut-offs as adventure.
 		if(hillcheckpointStar > 20000)
 		{
@@ -141,13 +141,13 @@ public class ChooseLevelClass : MonoBehaviour {
 			hcs2.enabled = true;
 			hcs3.enabled = true;
 		}
-		else if(hillcheckpointStar > 12000 && hillcheckpointStar < 20000)
+		else if(hillcheckpointStar > 12000 && hillcheckpointStar <= 20000)
 		{
 			hcs1.enabled = true;
 			hcs2.enabled = true;
 			hcs3.enabled = false;
 		}
-		else if(hillcheckpointStar > 6000 && hillcheckpointStar < 12000)
+		else if(hillcheckpointStar > 6000 && hillcheckpointStar <= 12000)
 		{
 			hcs1.enabled = true;
 			hcs2.enabled = false;
@@ -161,20 +161,20 @@ public class ChooseLevelClass : MonoBehaviour {
 		}
 		
 		//off road level star
-		int hilloffroaadStar = PlayerPrefs.GetInt("hillOffroadStar");
+		int hilloffroaadStar = PlayerPrefs.GetInt("hilloffroadstar");
 		if(hilloffroaadStar > 20000)
 		{
 			hos1.enabled = true;
 			hos2.enabled = true;
 			hos3.enabled = true;
 		}
-		else if(hilloffroaadStar > 12000 && hilloffroaadStar < 20000)
+		else if(hilloffroaadStar > 12000 && hilloffroaadStar <= 20000)
 		{
 			hos1.enabled = true;
 			hos2.enabled = true;
 			hos3.enabled = false;
 		}
-		else if(hilloffroaadStar > 6000 && hilloffroaadStar < 12000)
+		else if(hilloffroaadStar > 6000 && hilloffroaadStar <= 12000)
 		{
 			hos1.enabled = true;
 			hos2.enabled = false;
@@ -188,20 +188,20 @@ public class ChooseLevelClass : MonoBehaviour {
 		}
 		
 		//hill level
-		int highhilllastStar = PlayerPrefs.GetInt("highhilllastStar");
+		int highhilllastStar = PlayerPrefs.GetInt("highhilllaststar");
 		if(highhilllastStar > 20000)
 		{
 			hls1.enabled = true;
 			hls2.enabled = true;
 			hls3.enabled = true;
 		}
-		else if(highhilllastStar > 12000 && highhilllastStar < 20000)
+		else if(highhilllastStar > 12000 && highhilllastStar <= 20000)
 		{
 			hls1.enabled = true;
 			hls2.enabled = true;
 			hls3.enabled = false;
 		}
-		else if(highhilllastStar > 6000 && highhilllastStar < 12000)
+		else if(highhilllastStar > 6000 && highhilllastStar <= 12000)
 		{
 			hls1.enabled = true;
 			hls2.enabled = false;

@@ -55,33 +55,33 @@ public class DaimondRotation : MonoBehaviour {
 		int carSelect = PlayerPrefs.GetInt("car_seleted");
 
 		if(carSelect == 0){
-			GameObject yyy = GameObject.Find("final Suv 1");
+			GameObject yyy = GameObject.Find("prefab 00");
 			CarDriver fghestw = yyy.GetComponent<CarDriver>();
 			fghestw.countDaimond = fghestw.countDaimond +1;
 			// The format "0" shows a whole number with no decimals.
 			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
 		}else if(carSelect == 1){
-			GameObject yyy = GameObject.Find("fianl suv 2");
+			GameObject yyy = GameObject.Find("prefab 01");
 			CarDriver fghestw = yyy.GetComponent<CarDriver>();
 			fghestw.countDaimond = fghestw.countDaimond +1;
 			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
 		}else if(carSelect == 2){
-			GameObject yyy = GameObject.Find("3rd fianl Suv");
+			GameObject yyy = GameObject.Find("prefab 02");
 			CarDriver fghestw = yyy.GetComponent<CarDriver>();
 			fghestw.countDaimond = fghestw.countDaimond +1;
 			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
 		} else if(carSelect == 3){
-			GameObject yyy = GameObject.Find("car 4 final");
+			GameObject yyy = GameObject.Find("prefab 03");
 			CarDriver fghestw = yyy.GetComponent<CarDriver>();
 			fghestw.countDaimond = fghestw.countDaimond +1;
 			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
 		}else if(carSelect == 4){
-			GameObject yyy = GameObject.Find("car 5 suv final");
+			GameObject yyy = GameObject.Find("prefab 04");
 			CarDriver fghestw = yyy.GetComponent<CarDriver>();
 			fghestw.countDaimond = fghestw.countDaimond +1;
 			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
 		}else{
-			GameObject yyy = GameObject.Find("car Suv final 6");
+			GameObject yyy = GameObject.Find("prefab 04");
 			CarDriver fghestw = yyy.GetComponent<CarDriver>();
 			fghestw.countDaimond = fghestw.countDaimond +1;
 			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
