@@ -2,6 +2,7 @@
 // transforms), with names, tags, active state, parents and look-ups by name, path, tag and type.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -66,6 +67,8 @@ namespace UnityEngine
                 if (c is T found) return found;
             return default;
         }
+
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
