@@ -171,7 +171,7 @@ public class RuleTests : GameTest
 
         Host.SetKey("space", true);
         Host.RunFrames(1);
-        Assert.Equal((20000f, 0f, 0.04f), (driver.RearRightWheel.brakeTorque, driver.RearRightWheel.motorTorque, driver.RearRightWheel.forwardFriction.stiffness));
+        Assert.Equal((20000f, 20000f, 0f, 0.04f), (driver.RearLeftWheel.brakeTorque, driver.RearRightWheel.brakeTorque, driver.RearRightWheel.motorTorque, driver.RearRightWheel.forwardFriction.stiffness));
     }
 
     [Fact]
