@@ -48,8 +48,9 @@ public static class Program
             case "click" when words.Length > 1:
                 return Host.Click(rest);
             case "pointer" when words.Length > 2:
-                int named = numbers.Length > 3 && !float.IsNaN(numbers[^1]) && !float.IsNaN(numbers[^2]) ? words.Length - 3 : words.Length - 1;
-                return Host.Pointer(string.Join(" ", words[1..named]), words[named], named < words.Length - 1 ? numbers[^2] : 0, named < words.Length - 1 ? numbers[^1] : 0);
+                bool at = numbers.Length > 3 && !float.IsNaN(numbers[^1]) && !float.IsNaN(numbers[^2]);
+                int kind = words.Length - (at ? 3 : 1);
+                return Host.Pointer(string.Join(" ", words[1..kind]), words[kind], at ? numbers[^2] : 0, at ? numbers[^1] : 0);
             case "put" when words.Length > 4 && numbers.TakeLast(3).All(n => !float.IsNaN(n)):
                 GameObject placed = Find(string.Join(" ", words[1..^3]));
                 if (placed == null) return $"no object named '{string.Join(" ", words[1..^3])}'";
