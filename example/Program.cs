@@ -73,7 +73,8 @@ public static class Program
 
     static void Show(GameObject shown)
     {
-        Console.WriteLine($"{shown.name}: {(shown.activeInHierarchy ? "active" : "inactive")}, tag {shown.tag}, position {shown.transform.position}");
+        string size = shown.transform is RectTransform rect ? $", size {rect.sizeDelta}" : "";
+        Console.WriteLine($"{shown.name}: {(shown.activeInHierarchy ? "active" : "inactive")}, tag {shown.tag}, position {shown.transform.position}, rotation {shown.transform.eulerAngles}{size}");
         foreach (Component c in shown.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             string values = string.Join(" ", c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)
