@@ -77,9 +77,8 @@ public partial class upCarCameraFollw : MonoBehaviour
     {
         float wantedRotationAngle = this.rotationVector.y;
         float wantedHeight = this.car.position.y + this.height;   
-        // The +1 degree offset is added before damping, so the camera never fully settles on the
-        // wanted angle.
-        float currentRotationAngle = this.gameObject.transform.eulerAngles.y + 1;
+        // The camera's yaw holds the angl offset set below; it is taken off before damping.
+        float currentRotationAngle = this.gameObject.transform.eulerAngles.y - angl;
         float currentHeight = this.gameObject.transform.position.y;
         currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, this.rotationDamping * Time.deltaTime);
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, this.heightDamping * Time.deltaTime);

@@ -253,9 +253,13 @@ public class JobTests : GameTest
         Host.RunFrames(400);
         Vector3 behind = car.position - camera.position;
         Assert.Equal(5f, new Vector3(behind.x, 0, behind.z).magnitude, 3);
+        Assert.Equal(5f, behind.z, 2);
         Assert.Equal(7f, camera.position.y, 2);
 
         upCarCameraFollw chase = Get<upCarCameraFollw>("Main Camera");
+        chase.angl = -1;
+        Host.RunFrames(400);
+        Assert.Equal(5f, (car.position - camera.position).z, 2);
         car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -5);
         Host.RunFrames(1);
         Assert.Equal(140f, chase.rotationVector.y);
