@@ -190,6 +190,8 @@ public class EnemyCar1 : MonoBehaviour {
 						float yRot = transform.rotation.eulerAngles.y;
 						
 						transform.rotation = Quaternion.AngleAxis(yRot + 120, Vector3.up);
+					} else {
+						turn = maxsteer * (relativePos.x / relativePos.magnitude);
 					}
 				} else {
 					// relativePos.x / magnitude is the sine of the angle to the target. Example:
@@ -293,14 +295,14 @@ public class EnemyCar1 : MonoBehaviour {
 		if (Physics.Raycast (FrontRightWheel.transform.position, -FrontRightWheel.transform.up, out hit, FrontRightWheel.radius + FrontRightWheel.suspensionDistance)) {
 			wheelPos = hit.point + FrontRightWheel.transform.up * FrontRightWheel.radius;
 		} else {
-			wheelPos = FrontRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+			wheelPos = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
 		}
 		FR.transform.position = wheelPos;
 		
 		if (Physics.Raycast (RearRightWheel.transform.position, -RearRightWheel.transform.up, out hit, RearRightWheel.radius + RearRightWheel.suspensionDistance)) {
 			wheelPos = hit.point + RearRightWheel.transform.up * RearRightWheel.radius;
 		} else {
-			wheelPos = RearRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+			wheelPos = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
 		}
 		RR.transform.position = wheelPos;
 	}

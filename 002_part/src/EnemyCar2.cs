@@ -154,8 +154,8 @@ public class EnemyCar2 : MonoBehaviour
             int terrainm = PlayerPrefs.GetInt("terrain");
             if (terrainm == 3)
             {
-                // On terrain 3 the car looks 20 units ahead. Any hit leaves the steer at 0 for
-                // this step. Only an "Obstacles" hit turns the car.
+                // On terrain 3 the car looks 20 units ahead. Only an "Obstacles" hit turns the car,
+                // and it leaves the steer at 0 for this step.
                 if (Physics.Raycast(transform.position, transform.forward, out hit, 20))
                 {
                     if (hit.collider.gameObject.CompareTag("Obstacles"))
@@ -164,6 +164,10 @@ public class EnemyCar2 : MonoBehaviour
                         // The body is snapped 120 degrees around the vertical axis. Rebuilding the
                         // rotation from yaw alone also drops any pitch and roll.
                         transform.rotation = Quaternion.AngleAxis(y + 120, Vector3.up);
+                    }
+                    else
+                    {
+                        m_Steer = maxsteer * (rr.x / rr.magnitude);
                     }
 
                 }
@@ -289,7 +293,7 @@ public class EnemyCar2 : MonoBehaviour
         }
         else
         {
-            wheelPossition = FrontRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            wheelPossition = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
         }
 
         FR.transform.position = wheelPossition;
@@ -300,7 +304,7 @@ public class EnemyCar2 : MonoBehaviour
         }
         else
         {
-            wheelPossition = RearRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            wheelPossition = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
         }
 
         RR.transform.position = wheelPossition;

@@ -150,8 +150,8 @@ public class EnemyCar3 : MonoBehaviour
             int terrainm = PlayerPrefs.GetInt("terrain");
             if (terrainm == 3)
             {
-                // On terrain 3, any hit within 20 units keeps the steer at 0. Only "Obstacles"
-                // make the car turn.
+                // On terrain 3, an "Obstacles" hit within 20 units turns the car and keeps the
+                // steer at 0 for this step.
                 if (Physics.Raycast(transform.position, transform.forward, out hit, 20))
                 {
                     if (hit.collider.gameObject.CompareTag("Obstacles"))
@@ -160,6 +160,10 @@ public class EnemyCar3 : MonoBehaviour
                         // Yaw jumps by 120 degrees. Pitch and roll are reset to zero by building
                         // the rotation from yaw alone.
                         transform.rotation = Quaternion.AngleAxis(y + 120, Vector3.up);
+                    }
+                    else
+                    {
+                        m_Steer = maxsteer * (rr.x / rr.magnitude);
                     }
 
                 }
@@ -279,7 +283,7 @@ public class EnemyCar3 : MonoBehaviour
         }
         else
         {
-            wheelPossition = FrontRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            wheelPossition = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
         }
 
         FR.transform.position = wheelPossition;
@@ -290,7 +294,7 @@ public class EnemyCar3 : MonoBehaviour
         }
         else
         {
-            wheelPossition = RearRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            wheelPossition = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
         }
 
         RR.transform.position = wheelPossition;

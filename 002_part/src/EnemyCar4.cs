@@ -191,6 +191,10 @@ public class EnemyCar4 : MonoBehaviour {
                         transform.rotation = Quaternion.AngleAxis(t + 120f, Vector3.up);
 
                     }
+                    else
+                    {
+                        newSteer = maxsteer * (pos.x / pos.magnitude);
+                    }
 
                 }
                 else
@@ -304,7 +308,7 @@ public class EnemyCar4 : MonoBehaviour {
         }
         else
         {
-            vec = FrontRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            vec = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
         }
         FR.transform.position = vec;
 
@@ -316,7 +320,7 @@ public class EnemyCar4 : MonoBehaviour {
         }
         else
         {
-            vec = RearRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            vec = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
         }
         RR.transform.position = vec;
 

@@ -175,6 +175,10 @@ public class EnemyCar5 : MonoBehaviour {
                         transform.rotation = Quaternion.AngleAxis(t + 120f, Vector3.up);
 
                     }
+                    else
+                    {
+                        newSteer = maxsteer * (pos.x / pos.magnitude);
+                    }
 
                 }
                 else
@@ -278,7 +282,7 @@ public class EnemyCar5 : MonoBehaviour {
         }
         else
         {
-            vec = FrontRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            vec = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
         }
         FR.transform.position = vec;
 
@@ -290,7 +294,7 @@ public class EnemyCar5 : MonoBehaviour {
         }
         else
         {
-            vec = RearRightWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            vec = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
         }
         RR.transform.position = vec;
 

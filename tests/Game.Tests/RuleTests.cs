@@ -177,11 +177,16 @@ public class RuleTests : GameTest
     [Fact]
     public void RivalSteersByBearingAndTurnsFromObstaclesOnTerrain3()
     {
+        foreach (int terrain in new[] { 1, 3 })
         for (int player = 0; player < 5; player++)
         {
-            activeSuv race = Race(car: player);
-            GameObject rival = new[] { race.SUV11, race.SUV12, race.SUV13, race.SUV14, race.SUV15 }[(player + 1) % 5];
+            activeSuv race = Race(car: player, terrain: terrain);
+            GameObject[] cars = { race.SUV11, race.SUV12, race.SUV13, race.SUV14, race.SUV15 };
+            GameObject rival = cars[(player + 1) % 5];
             rival.transform.position = new Vector3(-10, 1, 110);
+            rival.transform.rotation = Quaternion.Euler(0, 0, 0);
+            // The player's car 8 ahead is no obstacle: on terrain 3 the rival still steers.
+            cars[player].transform.position = new Vector3(-10, 1, 120);
             rival.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 7);
             Host.RunFrames(1);
             WheelCollider front = rival.transform.Find("Colliders").Find("FL" + ((player + 1) % 5 + 1)).GetComponent<WheelCollider>();
