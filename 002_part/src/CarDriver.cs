@@ -356,7 +356,7 @@ public class CarDriver : MonoBehaviour {
 
 					RearLeftWheel.motorTorque = maxTroque;
 					RearRightWheel.motorTorque = maxTroque;
-					rb.AddForce(transform.right*maxTroque);
+					rb.AddForce(transform.forward*maxTroque);
 					RearLeftWheel.brakeTorque = 0;
 					RearRightWheel.brakeTorque = 0;
 				}else{
@@ -379,9 +379,7 @@ public class CarDriver : MonoBehaviour {
 					RearRightWheel.motorTorque = ((revMaxTroque)*(-1));
 					RearLeftWheel.brakeTorque = 0;
 					RearRightWheel.brakeTorque = 0;
-					// Reverse force is applied along transform.up, not transform.right as in
-					// forward.
-					rb.AddForce(transform.up*(revMaxTroque*(-1)));
+					rb.AddForce(transform.forward*(revMaxTroque*(-1)));
 				}else{
 					RearLeftWheel.motorTorque = 0;
 					RearRightWheel.motorTorque = 0;

@@ -395,7 +395,7 @@ public class SelectTruck : MonoBehaviour
             EnergyBar1.size = 0.5f;
             EnergyBar2.size = 0.4f;
             EnergyBar3.size = 0.2f;
-            EnergyBar4.size = 0.4f;
+            EnergyBar4.size = 0.5f;
         }
         else if (_currentID == 1)
         {

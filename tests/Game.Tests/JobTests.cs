@@ -176,7 +176,7 @@ public class JobTests : GameTest
         Host.RunFrames(1);
         Host.SetKey("up", false);
         Assert.Equal((550f, 0f), (driver.RearLeftWheel.motorTorque, driver.RearRightWheel.brakeTorque));
-        Assert.Equal(11f, driver.rb.velocity.x, 4);
+        Assert.Equal(11f, driver.rb.velocity.z, 4);
         driver.rb.velocity = new Vector3(0, 0, 0);
         Host.SetKey("down", true);
         Host.RunFrames(1);
