@@ -21,7 +21,6 @@ public class EventTriggerSetUp : MonoBehaviour
 	GameObject go;
 	// Use this for initialization
 
-	[SerializeField]
 	void Start()
 	{
 		// The "car_seleted" index picks which scene object receives input. It must match the car

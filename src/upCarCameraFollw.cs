@@ -1,8 +1,6 @@
-using System;
 using UnityEngine;
 
-[System.Serializable]
-public partial class upCarCameraFollw : MonoBehaviour
+public class upCarCameraFollw : MonoBehaviour
 {
     public Transform car;
     public float distance, height, rotationDamping, heightDamping, zoomRacio, DefaultFOV, followSpeed, angl;

@@ -33,9 +33,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.All)]
-    public class SerializeField : Attribute { }
-
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
