@@ -10,7 +10,7 @@ public class BGSound : MonoBehaviour
 
     public AudioSource sound1, BTSound, playarea;
 	
-	private bool CheckLiver = false;
+	private bool CarEngineOn = false;
 
 	public AudioSource skidding,daimondSound,checkPointSound,carLandSound;
     public AudioSource HighAcc, LowAcc, HighDicc, LowDicc;
@@ -132,11 +132,11 @@ public class BGSound : MonoBehaviour
 
     public void CarEngineStart()
     {
-        CheckLiver = true;
+        CarEngineOn = true;
     }
     public void CarEngineStop()
     {
-        CheckLiver = false;
+        CarEngineOn = false;
     }
     public void skiddingOn()
     {

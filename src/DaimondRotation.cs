@@ -55,36 +55,36 @@ public class DaimondRotation : MonoBehaviour {
 		int carSelect = PlayerPrefs.GetInt("car_seleted");
 
 		if(carSelect == 0){
-			GameObject yyy = GameObject.Find("prefab 00");
-			CarDriver fghestw = yyy.GetComponent<CarDriver>();
-			fghestw.countDaimond = fghestw.countDaimond +1;
+			GameObject car = GameObject.Find("prefab 00");
+			CarDriver carDriver = car.GetComponent<CarDriver>();
+			carDriver.countDaimond = carDriver.countDaimond +1;
 			// The format "0" shows a whole number with no decimals.
-			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
+			carDriver.daimondText.text = carDriver.countDaimond.ToString("0");
 		}else if(carSelect == 1){
-			GameObject yyy = GameObject.Find("prefab 01");
-			CarDriver fghestw = yyy.GetComponent<CarDriver>();
-			fghestw.countDaimond = fghestw.countDaimond +1;
-			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
+			GameObject car = GameObject.Find("prefab 01");
+			CarDriver carDriver = car.GetComponent<CarDriver>();
+			carDriver.countDaimond = carDriver.countDaimond +1;
+			carDriver.daimondText.text = carDriver.countDaimond.ToString("0");
 		}else if(carSelect == 2){
-			GameObject yyy = GameObject.Find("prefab 02");
-			CarDriver fghestw = yyy.GetComponent<CarDriver>();
-			fghestw.countDaimond = fghestw.countDaimond +1;
-			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
+			GameObject car = GameObject.Find("prefab 02");
+			CarDriver carDriver = car.GetComponent<CarDriver>();
+			carDriver.countDaimond = carDriver.countDaimond +1;
+			carDriver.daimondText.text = carDriver.countDaimond.ToString("0");
 		} else if(carSelect == 3){
-			GameObject yyy = GameObject.Find("prefab 03");
-			CarDriver fghestw = yyy.GetComponent<CarDriver>();
-			fghestw.countDaimond = fghestw.countDaimond +1;
-			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
+			GameObject car = GameObject.Find("prefab 03");
+			CarDriver carDriver = car.GetComponent<CarDriver>();
+			carDriver.countDaimond = carDriver.countDaimond +1;
+			carDriver.daimondText.text = carDriver.countDaimond.ToString("0");
 		}else if(carSelect == 4){
-			GameObject yyy = GameObject.Find("prefab 04");
-			CarDriver fghestw = yyy.GetComponent<CarDriver>();
-			fghestw.countDaimond = fghestw.countDaimond +1;
-			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
+			GameObject car = GameObject.Find("prefab 04");
+			CarDriver carDriver = car.GetComponent<CarDriver>();
+			carDriver.countDaimond = carDriver.countDaimond +1;
+			carDriver.daimondText.text = carDriver.countDaimond.ToString("0");
 		}else{
-			GameObject yyy = GameObject.Find("prefab 04");
-			CarDriver fghestw = yyy.GetComponent<CarDriver>();
-			fghestw.countDaimond = fghestw.countDaimond +1;
-			fghestw.daimondText.text = fghestw.countDaimond.ToString("0");
+			GameObject car = GameObject.Find("prefab 04");
+			CarDriver carDriver = car.GetComponent<CarDriver>();
+			carDriver.countDaimond = carDriver.countDaimond +1;
+			carDriver.daimondText.text = carDriver.countDaimond.ToString("0");
 		}
 	}
 }

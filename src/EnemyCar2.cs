@@ -123,36 +123,36 @@ public class EnemyCar2 : MonoBehaviour
     public void getSteer()
     {
 
-        GameObject g = GameObject.FindGameObjectWithTag("Player");
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
 
-        GameObject p = GameObject.FindGameObjectWithTag("checkPoint");
-        GameObject r = GameObject.FindGameObjectWithTag("pathway");
+        GameObject checkPoint = GameObject.FindGameObjectWithTag("checkPoint");
+        GameObject pathway = GameObject.FindGameObjectWithTag("pathway");
         float m_Steer = 0;
         // The car steers only while an object tagged "Player" exists. Otherwise the wheels keep
         // their last steer angle and grip.
-        if (g)
+        if (player)
         {
             float vectorx = 0;
             float vectorz = 0;
             // A "pathway" marker takes priority over the "checkPoint" marker.
-            if (r)
+            if (pathway)
             {
-                vectorx = r.transform.position.x;
-                vectorz = r.transform.position.z;
+                vectorx = pathway.transform.position.x;
+                vectorz = pathway.transform.position.z;
             }
             else
             {
-                vectorx = p.transform.position.x;
-                vectorz = p.transform.position.z;
+                vectorx = checkPoint.transform.position.x;
+                vectorz = checkPoint.transform.position.z;
             }
             // The target is projected to the car's own height, so slopes do not tilt the bearing.
             // The local x divided by the distance is the sine of the horizontal bearing, so the
             // steer stays between -maxsteer and +maxsteer. For example, a target 10 right and 10
             // ahead gives 0.707 * 40, about 28 degrees.
-            Vector3 rr = transform.InverseTransformPoint(vectorx, transform.position.y, vectorz);
+            Vector3 relativePos = transform.InverseTransformPoint(vectorx, transform.position.y, vectorz);
 
-            int terrainm = PlayerPrefs.GetInt("terrain");
-            if (terrainm == 3)
+            int terrain = PlayerPrefs.GetInt("terrain");
+            if (terrain == 3)
             {
                 // On terrain 3 the car looks 20 units ahead. Only an "Obstacles" hit turns the car,
                 // and it leaves the steer at 0 for this step.
@@ -167,18 +167,18 @@ public class EnemyCar2 : MonoBehaviour
                     }
                     else
                     {
-                        m_Steer = maxsteer * (rr.x / rr.magnitude);
+                        m_Steer = maxsteer * (relativePos.x / relativePos.magnitude);
                     }
 
                 }
                 else
                 {
-                    m_Steer = maxsteer * (rr.x / rr.magnitude);
+                    m_Steer = maxsteer * (relativePos.x / relativePos.magnitude);
                 }
             }
             else
             {
-                m_Steer = maxsteer * (rr.x / rr.magnitude);
+                m_Steer = maxsteer * (relativePos.x / relativePos.magnitude);
             }
             // Grip is loosened only when the steer is above 6 degrees either way and the car moves
             // faster than 6 m/s (21.6 km/h). Otherwise full stiffness 1 is restored every physics

@@ -121,34 +121,34 @@ public class EnemyCar3 : MonoBehaviour
     public void getSteer()
     {
 
-        GameObject g = GameObject.FindGameObjectWithTag("Player");
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
 
-        GameObject p = GameObject.FindGameObjectWithTag("checkPoint");
-        GameObject r = GameObject.FindGameObjectWithTag("pathway");
+        GameObject checkPoint = GameObject.FindGameObjectWithTag("checkPoint");
+        GameObject pathway = GameObject.FindGameObjectWithTag("pathway");
         float m_Steer = 0;
         // Without an object tagged "Player", steering and grip are left unchanged.
-        if (g)
+        if (player)
         {
             float vectorx = 0;
             float vectorz = 0;
             // A "pathway" marker is preferred over the "checkPoint" marker.
-            if (r)
+            if (pathway)
             {
-                vectorx = r.transform.position.x;
-                vectorz = r.transform.position.z;
+                vectorx = pathway.transform.position.x;
+                vectorz = pathway.transform.position.z;
             }
             else
             {
-                vectorx = p.transform.position.x;
-                vectorz = p.transform.position.z;
+                vectorx = checkPoint.transform.position.x;
+                vectorz = checkPoint.transform.position.z;
             }
             // The target is flattened to the car's height. Local x divided by the distance is the
             // sine of the bearing, which keeps the steer within ±maxsteer. For example, a target
             // 10 right and 10 ahead gives about 28 degrees.
-            Vector3 rr = transform.InverseTransformPoint(vectorx, transform.position.y, vectorz);
+            Vector3 relativePos = transform.InverseTransformPoint(vectorx, transform.position.y, vectorz);
 
-            int terrainm = PlayerPrefs.GetInt("terrain");
-            if (terrainm == 3)
+            int terrain = PlayerPrefs.GetInt("terrain");
+            if (terrain == 3)
             {
                 // On terrain 3, an "Obstacles" hit within 20 units turns the car and keeps the
                 // steer at 0 for this step.
@@ -163,18 +163,18 @@ public class EnemyCar3 : MonoBehaviour
                     }
                     else
                     {
-                        m_Steer = maxsteer * (rr.x / rr.magnitude);
+                        m_Steer = maxsteer * (relativePos.x / relativePos.magnitude);
                     }
 
                 }
                 else
                 {
-                    m_Steer = maxsteer * (rr.x / rr.magnitude);
+                    m_Steer = maxsteer * (relativePos.x / relativePos.magnitude);
                 }
             }
             else
             {
-                m_Steer = maxsteer * (rr.x / rr.magnitude);
+                m_Steer = maxsteer * (relativePos.x / relativePos.magnitude);
             }
             // Tyres slip only when the steer is beyond 6 degrees and speed is above 6 m/s (21.6
             // km/h). Otherwise stiffness goes back to 1.

@@ -152,32 +152,32 @@ public class EnemyCar4 : MonoBehaviour {
 	public void getSteer(){
 		// Tag lookups run every physics step; the car only steers while an object tagged "Player"
 		// exists.
-		GameObject p = GameObject.FindGameObjectWithTag ("Player");
-        GameObject g1 = GameObject.FindGameObjectWithTag("checkPoint");
-        GameObject c = GameObject.FindGameObjectWithTag("pathway");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
+        GameObject checkPoint = GameObject.FindGameObjectWithTag("checkPoint");
+        GameObject pathway = GameObject.FindGameObjectWithTag("pathway");
         float newSteer = 0;
 
-        if (p) {
+        if (player) {
             float tx = 0;
             float tz = 0;
-            if (c)
+            if (pathway)
             {
-                tx = c.transform.position.x;
-                tz = c.transform.position.z;
+                tx = pathway.transform.position.x;
+                tz = pathway.transform.position.z;
             }
             else
             {
                 // Throws if neither a "pathway" nor a "checkPoint" object is present.
-                tx = g1.transform.position.x;
-                tz = g1.transform.position.z;
+                tx = checkPoint.transform.position.x;
+                tz = checkPoint.transform.position.z;
             }
            
-            // Target height is replaced by the car's own height, so pos.x measures only how far
-            // left or right the target lies.
-            Vector3 pos = transform.InverseTransformPoint(tx, transform.position.y, tz);
+            // Target height is replaced by the car's own height, so relativePos.x measures only how
+            // far left or right the target lies.
+            Vector3 relativePos = transform.InverseTransformPoint(tx, transform.position.y, tz);
 
-            int v = PlayerPrefs.GetInt("terrain");
-            if (v == 3)
+            int terrain = PlayerPrefs.GetInt("terrain");
+            if (terrain == 3)
             {
                 // On terrain 3, an obstacle within 20 units ahead turns the car 120 degrees about
                 // the vertical axis, and steering stays at 0 for that step.
@@ -185,28 +185,28 @@ public class EnemyCar4 : MonoBehaviour {
                 {
                     if (hit.collider.gameObject.CompareTag("Obstacles"))
                     {
-                        float t = transform.rotation.eulerAngles.y;
+                        float y = transform.rotation.eulerAngles.y;
                         // Builds rotation from yaw alone, which clears any pitch or roll the car
                         // had.
-                        transform.rotation = Quaternion.AngleAxis(t + 120f, Vector3.up);
+                        transform.rotation = Quaternion.AngleAxis(y + 120f, Vector3.up);
 
                     }
                     else
                     {
-                        newSteer = maxsteer * (pos.x / pos.magnitude);
+                        newSteer = maxsteer * (relativePos.x / relativePos.magnitude);
                     }
 
                 }
                 else
                 {
-                    // pos.x / pos.magnitude runs from -1 to 1, so steering stays within ±maxsteer;
-                    // a target 10 units right and 10 ahead gives 40 × 0.707 ≈ 28 degrees.
-                    newSteer = maxsteer * (pos.x / pos.magnitude);
+                    // relativePos.x / relativePos.magnitude runs from -1 to 1, so steering stays within
+                    // ±maxsteer; a target 10 units right and 10 ahead gives 40 × 0.707 ≈ 28 degrees.
+                    newSteer = maxsteer * (relativePos.x / relativePos.magnitude);
                 }
             }
             else
             {
-                newSteer = maxsteer * (pos.x / pos.magnitude);
+                newSteer = maxsteer * (relativePos.x / relativePos.magnitude);
             }
            
 	
@@ -274,55 +274,55 @@ public class EnemyCar4 : MonoBehaviour {
     public void wheelPossision()
     {
         RaycastHit hit;
-        Vector3 vec;
+        Vector3 wheelPos;
 
         // Ray length is radius plus suspension travel, the farthest the ground can be while the
         // wheel still touches.
         if (Physics.Raycast(FrontLeftWheel.transform.position, -FrontLeftWheel.transform.up, out hit, FrontLeftWheel.radius + FrontLeftWheel.suspensionDistance))
         {
             // Wheel centre sits one radius above the contact point.
-            vec = hit.point + FrontLeftWheel.transform.up * FrontLeftWheel.radius;
+            wheelPos = hit.point + FrontLeftWheel.transform.up * FrontLeftWheel.radius;
         }
         else
         {
-            vec = FrontLeftWheel.transform.position - FrontLeftWheel.transform.up * FrontLeftWheel.suspensionDistance;
+            wheelPos = FrontLeftWheel.transform.position - FrontLeftWheel.transform.up * FrontLeftWheel.suspensionDistance;
         }
-        FL.transform.position = vec;
+        FL.transform.position = wheelPos;
 
 
         if (Physics.Raycast(RearLeftWheel.transform.position, -RearLeftWheel.transform.up, out hit, RearLeftWheel.radius + RearLeftWheel.suspensionDistance))
         {
-            vec = hit.point + RearLeftWheel.transform.up * RearLeftWheel.radius;
+            wheelPos = hit.point + RearLeftWheel.transform.up * RearLeftWheel.radius;
         }
         else
         {
-            vec = RearLeftWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            wheelPos = RearLeftWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
         }
-        RL.transform.position = vec;
+        RL.transform.position = wheelPos;
 
 
 
         if (Physics.Raycast(FrontRightWheel.transform.position, -FrontRightWheel.transform.up, out hit, FrontRightWheel.radius + FrontRightWheel.suspensionDistance))
         {
-            vec = hit.point + FrontRightWheel.transform.up * FrontRightWheel.radius;
+            wheelPos = hit.point + FrontRightWheel.transform.up * FrontRightWheel.radius;
         }
         else
         {
-            vec = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
+            wheelPos = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
         }
-        FR.transform.position = vec;
+        FR.transform.position = wheelPos;
 
 
 
         if (Physics.Raycast(RearRightWheel.transform.position, -RearRightWheel.transform.up, out hit, RearRightWheel.radius + RearRightWheel.suspensionDistance))
         {
-            vec = hit.point + RearRightWheel.transform.up * RearRightWheel.radius;
+            wheelPos = hit.point + RearRightWheel.transform.up * RearRightWheel.radius;
         }
         else
         {
-            vec = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
+            wheelPos = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
         }
-        RR.transform.position = vec;
+        RR.transform.position = wheelPos;
 
 
     }

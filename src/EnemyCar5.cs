@@ -138,32 +138,32 @@ public class EnemyCar5 : MonoBehaviour {
 	}
 
 	public void getSteer(){
-		GameObject p = GameObject.FindGameObjectWithTag ("Player");
-        GameObject g = GameObject.FindGameObjectWithTag("checkPoint");
-        GameObject c = GameObject.FindGameObjectWithTag("pathway");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
+        GameObject checkPoint = GameObject.FindGameObjectWithTag("checkPoint");
+        GameObject pathway = GameObject.FindGameObjectWithTag("pathway");
         float newSteer = 0;
-        if (p)
+        if (player)
         {
             float tx = 0;
             float tz = 0;
-            if (c)
+            if (pathway)
             {
-                tx = c.transform.position.x;
-                tz = c.transform.position.z;
+                tx = pathway.transform.position.x;
+                tz = pathway.transform.position.z;
             }
             else
             {
                 // Throws when neither a "pathway" nor a "checkPoint" object exists.
-                tx = g.transform.position.x;
-                tz = g.transform.position.z;
+                tx = checkPoint.transform.position.x;
+                tz = checkPoint.transform.position.z;
             }
             
             // Uses the car's own height so only left/right offset drives the steering ratio.
-            Vector3 pos = transform.InverseTransformPoint(tx, transform.position.y, tz);   
+            Vector3 relativePos = transform.InverseTransformPoint(tx, transform.position.y, tz);   
 			
 
-            int v = PlayerPrefs.GetInt("terrain");
-            if (v == 3)
+            int terrain = PlayerPrefs.GetInt("terrain");
+            if (terrain == 3)
             {
                 // On terrain 3, an obstacle within 20 units ahead swings the car 120 degrees and
                 // steering stays 0 for that step.
@@ -171,13 +171,13 @@ public class EnemyCar5 : MonoBehaviour {
                 {
                     if (hit.collider.gameObject.CompareTag("Obstacles"))
                     {
-                        float t = transform.rotation.eulerAngles.y;
-                        transform.rotation = Quaternion.AngleAxis(t + 120f, Vector3.up);
+                        float y = transform.rotation.eulerAngles.y;
+                        transform.rotation = Quaternion.AngleAxis(y + 120f, Vector3.up);
 
                     }
                     else
                     {
-                        newSteer = maxsteer * (pos.x / pos.magnitude);
+                        newSteer = maxsteer * (relativePos.x / relativePos.magnitude);
                     }
 
                 }
@@ -185,13 +185,13 @@ public class EnemyCar5 : MonoBehaviour {
                 {
                     // Steering is scaled by the target's sideways share, limited to ±maxsteer; a
                     // target straight ahead gives 0.
-                    newSteer = maxsteer * (pos.x / pos.magnitude);
+                    newSteer = maxsteer * (relativePos.x / relativePos.magnitude);
                     
                 }
             }
             else
             {
-                newSteer = maxsteer * (pos.x / pos.magnitude);
+                newSteer = maxsteer * (relativePos.x / relativePos.magnitude);
             }
             
 			
@@ -249,54 +249,54 @@ public class EnemyCar5 : MonoBehaviour {
     public void wheelPossision()
     {
         RaycastHit hit;
-        Vector3 vec;
+        Vector3 wheelPos;
 
         // Ray reaches radius plus suspension travel, the farthest ground can be while the wheel
         // touches.
         if (Physics.Raycast(FrontLeftWheel.transform.position, -FrontLeftWheel.transform.up, out hit, FrontLeftWheel.radius + FrontLeftWheel.suspensionDistance))
         {
-            vec = hit.point + FrontLeftWheel.transform.up * FrontLeftWheel.radius;
+            wheelPos = hit.point + FrontLeftWheel.transform.up * FrontLeftWheel.radius;
         }
         else
         {
-            vec = FrontLeftWheel.transform.position - FrontLeftWheel.transform.up * FrontLeftWheel.suspensionDistance;
+            wheelPos = FrontLeftWheel.transform.position - FrontLeftWheel.transform.up * FrontLeftWheel.suspensionDistance;
         }
-        FL.transform.position = vec;
+        FL.transform.position = wheelPos;
 
 
         if (Physics.Raycast(RearLeftWheel.transform.position, -RearLeftWheel.transform.up, out hit, RearLeftWheel.radius + RearLeftWheel.suspensionDistance))
         {
-            vec = hit.point + RearLeftWheel.transform.up * RearLeftWheel.radius;
+            wheelPos = hit.point + RearLeftWheel.transform.up * RearLeftWheel.radius;
         }
         else
         {
-            vec = RearLeftWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
+            wheelPos = RearLeftWheel.transform.position - RearLeftWheel.transform.up * RearLeftWheel.suspensionDistance;
         }
-        RL.transform.position = vec;
+        RL.transform.position = wheelPos;
 
 
 
         if (Physics.Raycast(FrontRightWheel.transform.position, -FrontRightWheel.transform.up, out hit, FrontRightWheel.radius + FrontRightWheel.suspensionDistance))
         {
-            vec = hit.point + FrontRightWheel.transform.up * FrontRightWheel.radius;
+            wheelPos = hit.point + FrontRightWheel.transform.up * FrontRightWheel.radius;
         }
         else
         {
-            vec = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
+            wheelPos = FrontRightWheel.transform.position - FrontRightWheel.transform.up * FrontRightWheel.suspensionDistance;
         }
-        FR.transform.position = vec;
+        FR.transform.position = wheelPos;
 
 
 
         if (Physics.Raycast(RearRightWheel.transform.position, -RearRightWheel.transform.up, out hit, RearRightWheel.radius + RearRightWheel.suspensionDistance))
         {
-            vec = hit.point + RearRightWheel.transform.up * RearRightWheel.radius;
+            wheelPos = hit.point + RearRightWheel.transform.up * RearRightWheel.radius;
         }
         else
         {
-            vec = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
+            wheelPos = RearRightWheel.transform.position - RearRightWheel.transform.up * RearRightWheel.suspensionDistance;
         }
-        RR.transform.position = vec;
+        RR.transform.position = wheelPos;
 
 
     }

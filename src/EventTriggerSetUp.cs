@@ -299,7 +299,7 @@ public class EventTriggerSetUp : MonoBehaviour
 		CarDriver m_CarDriver = go.GetComponent<CarDriver>();
 		m_CarDriver.rightUp();
 	}
-	public void cameraClick(BaseEventData eveeventData)
+	public void cameraClick(BaseEventData eventData)
 	{
 		CarDriver m_CarDriver = go.GetComponent<CarDriver>();
 		m_CarDriver.CameraClick ();

@@ -24,32 +24,32 @@ public class FinishScript : MonoBehaviour {
             // A stored soundImage of 1 means sound is off.
             if (soundCheck != 1)
             {
-                GameObject go1 = GameObject.Find("SoundMaster");
-                BGSound st1 = go1.GetComponent<BGSound>();
-                st1.playCheckPoint();
+                GameObject soundManager = GameObject.Find("SoundMaster");
+                BGSound bgsound = soundManager.GetComponent<BGSound>();
+                bgsound.playCheckPoint();
             }
-            GameObject go = GameObject.Find("Main Camera");
-            activeSuv st = go.GetComponent<activeSuv>();
-            st.score();
+            GameObject maincam = GameObject.Find("Main Camera");
+            activeSuv active = maincam.GetComponent<activeSuv>();
+            active.score();
 			
-            int pscore = st.playerScore;
-            int escore = st.enemyScore;
+            int pscore = active.playerScore;
+            int escore = active.enemyScore;
             // Only the player reaching the line with a score not below the enemy's wins; an enemy
             // arriving first always shows game over.
             if(pscore >= escore && other.gameObject.tag == "Player")
             {
                 
-                st.youwin.enabled = true;
-                st.wintotalscore.text = st.total.ToString("0");
+                active.youwin.enabled = true;
+                active.wintotalscore.text = active.total.ToString("0");
             }
             else
             {
-                st.gmovr.enabled = true;
-                int total = st.total;
+                active.gmovr.enabled = true;
+                int total = active.total;
                 // A total of 0 or less leaves the score text as it was.
                 if (total > 0)
                 {
-                    st.Totalscore.text = total.ToString("0");
+                    active.Totalscore.text = total.ToString("0");
                 }
             }
             // Pausing time stops physics and timed updates until timeScale is set back.

@@ -24,7 +24,7 @@ public class SelectTruck : MonoBehaviour
     /// Star totals are read once in Start, so stars earned later count only after this screen
     /// reloads.
     /// </summary>
-    int tempc, tempo, tempa;
+    int checkpointStar, offroadStar, adventureStar;
 
     private void Start()
     {
@@ -46,9 +46,9 @@ public class SelectTruck : MonoBehaviour
         alert3.SetActive(false);
         alert4.SetActive(false);
 
-        tempc = PlayerPrefs.GetInt("checkpointStar");
-        tempo = PlayerPrefs.GetInt("OffroadStar");
-        tempa = PlayerPrefs.GetInt("adventureStar");
+        checkpointStar = PlayerPrefs.GetInt("checkpointStar");
+        offroadStar = PlayerPrefs.GetInt("OffroadStar");
+        adventureStar = PlayerPrefs.GetInt("adventureStar");
 
         // Stored at once so "car_seleted" holds the first truck even if no arrow is pressed.
         _currentID = 0;
@@ -86,8 +86,8 @@ public class SelectTruck : MonoBehaviour
     /// </summary>
     public void clickSound()
     {
-        int p = PlayerPrefs.GetInt("soundImage");
-        if (p != 1)
+        int soundImage = PlayerPrefs.GetInt("soundImage");
+        if (soundImage != 1)
         {
             GameObject BackEffect = GameObject.Find("SoundMaster");
             BGSound bgsc = BackEffect.GetComponent<BGSound>();
@@ -248,7 +248,7 @@ public class SelectTruck : MonoBehaviour
             carUnlock2.SetActive(false);
             carUnlock3.SetActive(false);
             carUnlock4.SetActive(false);
-            if (tempc > 6000 && tempo > 6000)
+            if (checkpointStar > 6000 && offroadStar > 6000)
             {
                 frmod.GetComponent<Button>().interactable = true;
                 cmpgn.GetComponent<Button>().interactable = true;
@@ -266,7 +266,7 @@ public class SelectTruck : MonoBehaviour
             carUnlock1.SetActive(false);
             carUnlock3.SetActive(false);
             carUnlock4.SetActive(false);
-            if (tempc > 12000 && tempo > 12000)
+            if (checkpointStar > 12000 && offroadStar > 12000)
             {
                 frmod.GetComponent<Button>().interactable = true;
                 cmpgn.GetComponent<Button>().interactable = true;
@@ -285,7 +285,7 @@ public class SelectTruck : MonoBehaviour
             carUnlock2.SetActive(false);
             carUnlock4.SetActive(false);
             // Truck 3 is the first to also need adventure stars.
-            if (tempc > 16000 && tempo > 12000 && tempa > 6000)
+            if (checkpointStar > 16000 && offroadStar > 12000 && adventureStar > 6000)
             {
                 frmod.GetComponent<Button>().interactable = true;
                 cmpgn.GetComponent<Button>().interactable = true;
@@ -303,7 +303,7 @@ public class SelectTruck : MonoBehaviour
             carUnlock1.SetActive(false);
             carUnlock2.SetActive(false);
             carUnlock3.SetActive(false);
-            if (tempc > 16000 && tempo > 12000 && tempa > 12000)
+            if (checkpointStar > 16000 && offroadStar > 12000 && adventureStar > 12000)
             {
                 frmod.GetComponent<Button>().interactable = true;
                 cmpgn.GetComponent<Button>().interactable = true;

@@ -101,8 +101,8 @@ int no;
 		previous = -1;
 		// "control123" 0 shows the steering wheel. Any other value shows separate left and right
 		// buttons.
-		int s = PlayerPrefs.GetInt ("control123");
-		if (s == 0) {
+		int control = PlayerPrefs.GetInt ("control123");
+		if (control == 0) {
 			steeringHandle.enabled = true;
 			leftHandle.enabled = false;
 			rightHandle.enabled = false;
@@ -210,19 +210,19 @@ int no;
 	public void activeCheckPoint(){
 		GameObject chPoint = GameObject.FindWithTag ("checkPoint");
 		print ("meeee:   " + no);
-		int l = PlayerPrefs.GetInt ("level");
-		if (l == 1) {
+		int level = PlayerPrefs.GetInt ("level");
+		if (level == 1) {
 			no=	UnityEngine.Random.Range (16, 35);
-		} else if (l == 2) {
+		} else if (level == 2) {
 			no=	UnityEngine.Random.Range (0, 15);
-		} else if (l == 3 || l == 4) {
+		} else if (level == 3 || level == 4) {
 			no=	UnityEngine.Random.Range (36, 41);
 			// Avoids showing the first checkpoint again. If problem is 40 and the roll is 40, the
 			// result becomes 41.
 			if (no == problem) {
 					no = no + 1;
 			}
-		} else if (l == 5) {
+		} else if (level == 5) {
 			no=	UnityEngine.Random.Range (42, 45);
 			Debug.Log ("random :  "+no);
 				if (no == problem) {
@@ -490,25 +490,25 @@ int no;
 		checkpointScore = playerScore + enemyScore;
 		Debug.Log ("ccccc");
 	 GameObject chPoint = GameObject.FindGameObjectWithTag ("checkPoint");
-		int l = PlayerPrefs.GetInt ("level");
+		int level = PlayerPrefs.GetInt ("level");
 	// The finish appears once the combined count passes the level threshold. For level 0 that is
 	// the 16th checkpoint taken by either car.
-	if (l == 0 && checkpointScore>15) {
+	if (level == 0 && checkpointScore>15) {
 			chPoint.SetActive (false);
 			gmfinish.SetActive (true);
-		} else if (l == 1 &&checkpointScore>17) {
+		} else if (level == 1 &&checkpointScore>17) {
 			chPoint.SetActive (false);
 			gmfinish.SetActive (true);
-		} else if (l == 2 && checkpointScore>20) {
+		} else if (level == 2 && checkpointScore>20) {
 			chPoint.SetActive (false);
 			gmfinish.SetActive (true);
-		} else if (l == 3 &&checkpointScore>4) {
+		} else if (level == 3 &&checkpointScore>4) {
 			chPoint.SetActive (false);
 			gmfinish.SetActive (true);
-			} else if (l == 4 &&checkpointScore>4) {
+			} else if (level == 4 &&checkpointScore>4) {
 				chPoint.SetActive (false);
 				gmfinish.SetActive (true);
-		} else if (l == 5 && checkpointScore>3) {
+		} else if (level == 5 && checkpointScore>3) {
 				chPoint.SetActive (false);
 				gmfinish.SetActive (true);
 			}

@@ -72,8 +72,8 @@ public class checkPointScript : MonoBehaviour {
 
 	void showIadd(){
 
-		GameObject ggged = GameObject.Find("addMaster");
-			if (ggged){
+		GameObject addmaster = GameObject.Find("addMaster");
+			if (addmaster){
 			}
 	}
 }

@@ -103,9 +103,9 @@ public class upCarCameraFollw : MonoBehaviour
         {
             this.rotationVector.y = this.car.eulerAngles.y;
         }  
-        float acc = this.car.GetComponent<Rigidbody>().velocity.magnitude;
+        float speed = this.car.GetComponent<Rigidbody>().velocity.magnitude;
         // Widens the view with speed: at 20 m/s with zoomRacio 0.5 and DefaultFOV 60 the field of
         // view is 70.
-        this.GetComponent<Camera>().fieldOfView = this.DefaultFOV + acc * this.zoomRacio;    
+        this.GetComponent<Camera>().fieldOfView = this.DefaultFOV + speed * this.zoomRacio;    
     }
 }
