@@ -38,12 +38,9 @@ public class EnemyAI : MonoBehaviour
 
         transform.Translate(Vector3.forward * Time.deltaTime * speed);
 
-        Transform pos1 = transform;  //left forward
-        Transform pos2 = transform;  //right forward
-
         // The forward ray starts 7 units to the right and reaches 80 units. While it hits an
         // obstacle, homing is suspended and the truck yaws at 15 degrees per second.
-        if (Physics.Raycast(pos1.position+ transform.right*7, transform.forward, out hit, range))
+        if (Physics.Raycast(transform.position+ transform.right*7, transform.forward, out hit, range))
         { 
         if (hit.collider.gameObject.CompareTag("Obstacles"))
         {

@@ -28,7 +28,6 @@ public class SelectTruck : MonoBehaviour
 
     private void Start()
     {
-        int p = PlayerPrefs.GetInt("soundImage");
         // Expects a "SoundMaster" object carrying BGSound to exist already. Music, play-area and
         // engine sounds are stopped here.
         GameObject BackEffect = GameObject.Find("SoundMaster");
@@ -238,8 +237,6 @@ public class SelectTruck : MonoBehaviour
         }
         GOList[_currentID].SetActive(false);
         _currentID = ID;
-        Vector3 pos = GOList[_currentID].transform.position;
-        GOList[_currentID].transform.position = pos;
         GOList[_currentID].SetActive(true);
         // A locked truck shows its own carUnlock panel and disables both mode buttons. The
         // comparisons are strict, so exactly 6000 stars still leaves truck 1 locked.

@@ -305,7 +305,6 @@ int no;
 		// Time.timeScale carries over across scene loads, so it is reset to 1 or a paused game
 		// would stay frozen in the next scene.
 		Time.timeScale = 1;	
-		GameObject g = GameObject.Find ("addMaster");
 		Application.LoadLevel ("ChooseCar");
 	}
 
