@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One short test for each job of shared/jobs.md.
+// One short test for each job the game does, run as the player starts it.
 public class JobTests : GameTest
 {
     static float[] Bars(SelectTruck s) => new[] { s.EnergyBar1.size, s.EnergyBar2.size, s.EnergyBar3.size, s.EnergyBar4.size };
@@ -11,7 +11,7 @@ public class JobTests : GameTest
     static int Shown(GameObject[] models) => Enumerable.Range(0, models.Length).Single(i => models[i].activeSelf);
 
     [Fact]
-    public void J1_TruckSelect()
+    public void TruckSelect()
     {
         Load("ChooseCar");
         BGSound.Instance.sound1.Play();
@@ -42,7 +42,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J2_ChooseAMode()
+    public void ChooseAMode()
     {
         Load("ChooseCar");
         Click("frmod");
@@ -60,7 +60,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J3_TerrainSelect()
+    public void TerrainSelect()
     {
         foreach ((string button, int terrain) in new[] { ("snow", 1), ("grass", 6), ("stone", 3) })
         {
@@ -75,7 +75,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J4_LevelSelect()
+    public void LevelSelect()
     {
         PlayerPrefs.SetInt("checkpointStar", 13000);
         Load("ChooseLevel");
@@ -99,14 +99,14 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J5_LoadingScreen()
+    public void LoadingScreen()
     {
         Load("Loading");
         Assert.NotNull(Get<activeSuv>("Main Camera"));
     }
 
     [Fact]
-    public void J6_SixModelPicker()
+    public void SixModelPicker()
     {
         Load("SelectSuv");
         Click("suv13");
@@ -118,7 +118,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J7_StatBars()
+    public void StatBars()
     {
         Application.LoadLevel("ChooseCar");
         SelectTruck select = Get<SelectTruck>("SelectTruck");
@@ -128,7 +128,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J8_ScreenScaling()
+    public void ScreenScaling()
     {
         Load("ChooseCar");
         RectTransform canvas = Get<RectTransform>("Canvas");
@@ -144,7 +144,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J9_RaceSetUp()
+    public void RaceSetUp()
     {
         PlayerPrefs.SetInt("soundImage", 1);
         activeSuv race = Race(car: 1, terrain: 2, level: 1);
@@ -163,7 +163,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_Driving()
+    public void Driving()
     {
         Race();
         CarDriver driver = Get<CarDriver>("prefab 00");
@@ -189,7 +189,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_SteeringWheel()
+    public void SteeringWheel()
     {
         Race();
         CarDriver driver = Get<CarDriver>("prefab 00");
@@ -208,7 +208,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_TouchControls()
+    public void TouchControls()
     {
         Race(car: 2);
         CarDriver driver = Get<CarDriver>("prefab 02");
@@ -231,7 +231,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_CameraSwitch()
+    public void CameraSwitch()
     {
         Race();
         CarDriver driver = Get<CarDriver>("prefab 00");
@@ -245,7 +245,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_ChaseCamera()
+    public void ChaseCamera()
     {
         Race();
         Transform camera = Named("Main Camera").transform, car = Named("prefab 00").transform;
@@ -267,7 +267,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_CheckpointRace()
+    public void CheckpointRace()
     {
         activeSuv race = Race();
         Put("prefab 00", 0, 120);
@@ -279,7 +279,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_Pathway()
+    public void Pathway()
     {
         activeSuv race = Race();
         Put("prefab 00", 0, 120);
@@ -291,7 +291,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_Finish()
+    public void Finish()
     {
         activeSuv race = Race();
         Put("prefab 00", 0, 120);
@@ -304,7 +304,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_ScoreAndBestScore()
+    public void ScoreAndBestScore()
     {
         activeSuv race = Race(terrain: 2, level: 1);
         for (int i = 0; i < 5; i++)
@@ -324,7 +324,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_Sound()
+    public void Sound()
     {
         Load("ChooseCar");
         BGSound first = BGSound.Instance;
@@ -341,7 +341,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_RivalCars()
+    public void RivalCars()
     {
         Race();
         EnemyCar2 rival = Get<EnemyCar2>("prefab 01");
@@ -353,7 +353,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J21_HomingTruck()
+    public void HomingTruck()
     {
         Race();
         Transform truck = Named("truck").transform;
@@ -366,7 +366,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J22_Diamonds()
+    public void Diamonds()
     {
         Race();
         GameObject diamond = Named("diamond0");
@@ -381,7 +381,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J23_Arrow()
+    public void Arrow()
     {
         activeSuv race = Race();
         Transform arrow = race.SUV11.transform.Find("aerrow2");
@@ -395,7 +395,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J24_ExtraGravity()
+    public void ExtraGravity()
     {
         Race();
         GravityProblem gravity = Get<GravityProblem>("gravityBody");
@@ -406,7 +406,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J25_RaceMenu()
+    public void RaceMenu()
     {
         activeSuv race = Race();
         Click("resetCar");
